@@ -19,6 +19,8 @@ namespace UnityEngine
 		}
 
 		internal static readonly List<GameObject> objects = new List<GameObject>();
+		/// <summary>The scene's objects, active or not, in the order they were made.</summary>
+		public static IReadOnlyList<GameObject> Objects { get { return objects; } }
 		internal static int? pendingLevel;
 		static readonly Dictionary<int, (string name, Action build)> scenes = new Dictionary<int, (string, Action)>();
 		static readonly List<Routine> routines = new List<Routine>();
@@ -58,22 +60,6 @@ namespace UnityEngine
 			touching.Clear();
 		}
 
-		/// <summary>Runs frames of this length for so many seconds of real time.</summary>
-		public static void Run(float seconds, float frame = 0.02f)
-		{
-			for (int i = (int)Math.Round(seconds / frame); i > 0; i--)
-				Frame(frame);
-		}
-
-		/// <summary>The mouse goes down over the object, as Camera.main sees it, and comes up a frame later.</summary>
-		public static void Click(GameObject target)
-		{
-			Input.SetMouse(Camera.main.WorldToScreenPoint(target.transform.position), true);
-			Frame();
-			Input.SetMouse(Input.mousePosition, false);
-			Frame();
-		}
-
 		public static void Frame(float seconds = 0.02f)
 		{
 			if (pendingLevel.HasValue)
@@ -82,7 +68,7 @@ namespace UnityEngine
 				Application.loadedLevel = pendingLevel.Value;
 				pendingLevel = null;
 				if (scenes.TryGetValue(Application.loadedLevel, out var scene))
-					scene.build();
+					scene.build?.Invoke();
 			}
 			frameCount++;
 			Time.deltaTime = seconds * Time.timeScale;
