@@ -191,7 +191,7 @@ public class Rotation : MonoBehaviour
 	
 	private void OnDrag(Vector2 touch)
 	{
-		this.angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(this.stx + this.steeringRect.width / 2f, (float)Screen.height - this.sty - this.steeringRect.height / 2f), this.p1);
+		this.angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(this.stx + this.steeringRect.width / 2f, (float)Screen.height - this.sty - this.steeringRect.height / 2f), touch);
 		// Clamps to ±270 degrees, three quarters of a turn either way.
 		if (this.total > 270f)
 		{

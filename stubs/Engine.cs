@@ -39,7 +39,7 @@ namespace UnityEngine
 			return Active().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 		}
 
-		/// <summary>An empty scene, no level, time at 1, no input, no saved values.</summary>
+		/// <summary>An empty scene, no level, time at 1, no input, no saved values, the default platform and screen.</summary>
 		public static void Reset()
 		{
 			Drop();
@@ -48,6 +48,9 @@ namespace UnityEngine
 			Time.timeScale = 1f;
 			Time.now = 0;
 			AudioListener.volume = 1f;
+			Application.platform = RuntimePlatform.LinuxPlayer;
+			Screen.width = 800;
+			Screen.height = 480;
 			Input.Reset();
 			PlayerPrefs.DeleteAll();
 			Debug.messages.Clear();

@@ -1,0 +1,26 @@
+using UnityEngine;
+using Xunit;
+
+// The scripts share statics, as in a real game: the tests run one at a time.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+/// <summary>Each test starts from an empty engine with the game's scenes registered and its choices at their start.</summary>
+public abstract class GameTest
+{
+	protected GameTest()
+	{
+		Engine.Reset();
+		Scenes.Register();
+		AdMob.shows = AdNetwork.shows = 0;
+		excavatorselectionscript.bus = PersonSelection.bus = 1;
+		TimeController.isGamePaused = TimeController.isTimeOver = false;
+	}
+
+	protected static void Load(int level)
+	{
+		Application.LoadLevel(level);
+		Scenes.Run(Scenes.FrameLength);
+	}
+
+	protected static bool Shown(string name) { return Scenes.Find(name).activeInHierarchy; }
+}
