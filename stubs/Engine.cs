@@ -93,11 +93,12 @@ namespace UnityEngine
 			if (Input.GetMouseButtonDown(0) && Camera.main && Physics.Raycast(Camera.main.ScreenPointToRay(Input.mousePosition), out RaycastHit hit))
 				hit.collider.gameObject.Receive("OnMouseDown");
 			StepPhysics();
+			// A wait ends on the first frame that reaches its time, give or take the rounding of frame lengths.
 			foreach (Routine r in routines.ToList())
 			{
 				if (!r.owner.gameObject.activeInHierarchy)
 					routines.Remove(r);
-				else if (r.frame < frameCount && Time.now >= r.until)
+				else if (r.frame < frameCount && Time.now >= r.until - 1e-4)
 					Resume(r);
 			}
 			Each("LateUpdate");

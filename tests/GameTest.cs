@@ -22,5 +22,8 @@ public abstract class GameTest
 		Scenes.Run(Scenes.FrameLength);
 	}
 
+	/// <summary>Clicks the shown object found by its name or its "parent/name" path.</summary>
+	protected static void Click(string path) { Scenes.Click(GameObject.Find(path)); }
+
 	protected static bool Shown(string name) { return Scenes.Find(name).activeInHierarchy; }
 }
