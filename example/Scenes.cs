@@ -110,27 +110,10 @@ public static class Scenes
 	static void Level()
 	{
 		Camera cam = MainCamera();
-		GameDialogs d = cam.gameObject.AddComponent<GameDialogs>();
+		GameDialogs d = Dialogs(cam);
 		TimeController t = cam.gameObject.AddComponent<TimeController>();
 		t.enabled = false;
-		d.cam = t.cam = cam;
-		d.loading = Make("loading", null, false);
-		d.allBG = Make("allBG", null, false);
-		d.success = Dialog("success", "main", "Restart", "next");
-		d.failed = Dialog("failed", "main", "Restart");
-		d.timesup = Dialog("timesup", "main", "Restart");
-		d.gameover = Dialog("gameover", "main", "Restart");
-		d.paused = Dialog("paused", "Resume", "main", "Restart");
-		GameObject controls = Make("controls");
-		d.racepad = Pad("racepad", controls);
-		d.brakepad = Pad("brakepad", controls);
-		d.left = Pad("left", controls);
-		d.right = Pad("right", controls);
-		d.bikemeter = Make("bikemeter");
-		d.pausebg = Make("pausebg");
-		d.cashbar = Make("cashbar");
-		d.tmcash = Text("cash", d.cashbar);
-		d.timebg = Make("timebar");
+		t.cam = cam;
 		t.timeTM = Text("time", d.timebg);
 		t.buttonPaused = Button("pause", 3.5f, 2f, Make("controllers"));
 
@@ -146,7 +129,7 @@ public static class Scenes
 				Set(t, "bike" + n + "character" + m, Make("bike" + n + "character" + m, car, false));
 		}
 		CarPosition p = car.AddComponent<CarPosition>();
-		p.controls = controls;
+		p.controls = d.racepad.transform.parent.gameObject;
 		p.maincamera = p.timedis = cam.gameObject;
 		p.pause = t.buttonPaused;
 		p.cashbr = d.cashbar;
@@ -168,6 +151,31 @@ public static class Scenes
 		CameraFollow follow = p.bikecam.AddComponent<CameraFollow>();
 		follow.enabled = false;
 		follow.target = car.transform;
+	}
+
+	/// <summary>The dialogs, the driving controls and the bars, with GameDialogs on the main camera.</summary>
+	public static GameDialogs Dialogs(Camera cam)
+	{
+		GameDialogs d = cam.gameObject.AddComponent<GameDialogs>();
+		d.cam = cam;
+		d.loading = Make("loading", null, false);
+		d.allBG = Make("allBG", null, false);
+		d.success = Dialog("success", "main", "Restart", "next");
+		d.failed = Dialog("failed", "main", "Restart");
+		d.timesup = Dialog("timesup", "main", "Restart");
+		d.gameover = Dialog("gameover", "main", "Restart");
+		d.paused = Dialog("paused", "Resume", "main", "Restart");
+		GameObject controls = Make("controls");
+		d.racepad = Pad("racepad", controls);
+		d.brakepad = Pad("brakepad", controls);
+		d.left = Pad("left", controls);
+		d.right = Pad("right", controls);
+		d.bikemeter = Make("bikemeter");
+		d.pausebg = Make("pausebg");
+		d.cashbar = Make("cashbar");
+		d.tmcash = Text("cash", d.cashbar);
+		d.timebg = Make("timebar");
+		return d;
 	}
 
 	static GameObject Dialog(string name, params string[] buttons)

@@ -25,5 +25,21 @@ public abstract class GameTest
 	/// <summary>Clicks the shown object found by its name or its "parent/name" path.</summary>
 	protected static void Click(string path) { Scenes.Click(GameObject.Find(path)); }
 
+	/// <summary>Loads a scene of the test's own at this build index.</summary>
+	protected static void Load(int level, System.Action build)
+	{
+		Engine.AddScene(level, "test", build);
+		Load(level);
+	}
+
+	/// <summary>An object with an Animation holding these clips, each this many seconds long.</summary>
+	protected static Animation Animated(string name, float length, params string[] clips)
+	{
+		Animation animation = Scenes.Make(name).AddComponent<Animation>();
+		foreach (string clip in clips)
+			animation.AddClip(clip, length);
+		return animation;
+	}
+
 	protected static bool Shown(string name) { return Scenes.Find(name).activeInHierarchy; }
 }
