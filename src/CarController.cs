@@ -13,7 +13,7 @@ public class CarController : MonoBehaviour
 	/// </summary>
 	public float divider = 9f;
 
-	public float topSpeed = 20f;
+	private const float topSpeed = 20f;
 
 	private float speed;
 
@@ -26,7 +26,7 @@ public class CarController : MonoBehaviour
 		}
 		if (Input.GetAxis("Vertical") != 0f)
 		{
-			this.speed = Input.GetAxis("Vertical") * this.topSpeed;
+			this.speed = Input.GetAxis("Vertical") * CarController.topSpeed;
 		}
 		// At full steer and top speed it turns 60 degrees a second.
 		base.transform.Rotate(0f, this.steer * this.speed / 10f * Time.deltaTime, 0f);

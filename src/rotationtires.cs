@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class rotationtires : MonoBehaviour
 {
-	public float degreesPerSecond = 360f;
+	private const float degreesPerSecond = 360f;
 
 	private void Update()
 	{
-		base.transform.Rotate(this.degreesPerSecond * Time.deltaTime, 0f, 0f);
+		base.transform.Rotate(rotationtires.degreesPerSecond * Time.deltaTime, 0f, 0f);
 	}
 }

@@ -44,8 +44,6 @@ namespace UnityEngine
 			float m = d.magnitude;
 			return m <= maxDistanceDelta ? target : current + d / m * maxDistanceDelta;
 		}
-
-		public override string ToString() { return "(" + x + ", " + y + ", " + z + ")"; }
 	}
 
 	public struct Quaternion
