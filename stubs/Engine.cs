@@ -34,7 +34,7 @@ namespace UnityEngine
 
 		internal static IEnumerable<GameObject> Active() { return objects.Where(g => g.activeInHierarchy).ToList(); }
 
-		internal static IEnumerable<Collider> Colliders()
+		internal static List<Collider> Colliders()
 		{
 			return Active().SelectMany(g => g.components.OfType<Collider>()).Where(c => c.enabled).ToList();
 		}
@@ -146,7 +146,7 @@ namespace UnityEngine
 		{
 			foreach (Rigidbody body in Active().Select(g => g.rigidbody).Where(b => b && !b.isKinematic))
 				body.transform.position += body.velocity * Time.deltaTime;
-			List<Collider> colliders = Colliders().ToList();
+			List<Collider> colliders = Colliders();
 			HashSet<(Collider, Collider)> now = new HashSet<(Collider, Collider)>();
 			for (int i = 0; i < colliders.Count; i++)
 				for (int j = i + 1; j < colliders.Count; j++)
