@@ -23,7 +23,8 @@ public class BikeFinishController : MonoBehaviour {
         // need the checkpoint.
         if (Application.loadedLevel == 4 || Application.loadedLevel == 15)
         {
-            if (hit.collider.name == "destination")
+            // The line shows only once the checkpoint is taken, so without it the destination does nothing.
+            if (hit.collider.name == "destination" && line.activeSelf)
             {
                 line.SetActive(false);
                 GameObject.FindWithTag("MainCamera").GetComponent<GameDialogs>().Dia_Success();

@@ -102,6 +102,7 @@ public class GameDialogs : MonoBehaviour {
 				AudioListener.volume = 1;			
 				Application.LoadLevel(Application.loadedLevel);
 						loading.SetActive(true);
+				restartcar = true;
 				}
 				if (hit.collider.name == "next") {
 				AudioListener.volume = 1;

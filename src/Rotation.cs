@@ -124,9 +124,9 @@ public class Rotation : MonoBehaviour
 					if (touch.phase == TouchPhase.Began && this.isInBounds(touch.position))
 					{
 						this.OnDown(touch.position);
-						// The index of the touch that grabbed the wheel is stored so that only
+						// The id of the finger that grabbed the wheel is stored so that only
 						// that finger's end or cancel releases it.
-						this.steeringTouchPoint = i;
+						this.steeringTouchPoint = touch.fingerId;
 					}
 					if (touch.phase == TouchPhase.Moved && this.isInBounds(touch.position))
 					{
@@ -134,12 +134,12 @@ public class Rotation : MonoBehaviour
 					}
 					else if (touch.phase == TouchPhase.Ended)
 					{
-						if (i == this.steeringTouchPoint)
+						if (touch.fingerId == this.steeringTouchPoint)
 						{
 							this.OnUp();
 						}
 					}
-					else if (touch.phase == TouchPhase.Canceled && i == this.steeringTouchPoint)
+					else if (touch.phase == TouchPhase.Canceled && touch.fingerId == this.steeringTouchPoint)
 					{
 						this.OnUp();
 					}

@@ -44,7 +44,7 @@ public class VehicleController : MonoBehaviour
 	{
 		for (int i = 0; i < this.exc.Length; i++)
 		{
-			if (i != PlayerPrefs.GetInt("choice"))
+			if (i == PlayerPrefs.GetInt("choice"))
 			{
 				this.exc[i].GetComponent<CarController>().enabled = false;
 				this.exc[i].GetComponent<Rotation>().enabled = false;

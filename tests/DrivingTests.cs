@@ -65,15 +65,20 @@ public class DrivingTests : GameTest
 		Scenes.Run(Scenes.FrameLength);
 		Assert.Equal(0f, WheelAngle());
 
-		Input.SetTouches(new Touch { phase = TouchPhase.Began, position = Rim(0f) });
+		Input.SetTouches(new Touch { fingerId = 1, phase = TouchPhase.Began, position = Rim(0f) });
 		Scenes.Run(Scenes.FrameLength);
 		for (int degrees = 10; degrees <= 80; degrees += 10)
 		{
-			Input.SetTouches(new Touch { phase = TouchPhase.Moved, position = Rim(degrees) });
+			Input.SetTouches(new Touch { fingerId = 1, phase = TouchPhase.Moved, position = Rim(degrees) });
 			Scenes.Run(Scenes.FrameLength);
 		}
 		Assert.InRange(WheelAngle(), 78f, 82f);
 		Assert.Equal(WheelAngle() / car.divider, car.steer, 4);
+		// Another finger lifting, ahead of the wheel's finger in the list, does not let go of the wheel.
+		Input.SetTouches(new Touch { phase = TouchPhase.Ended, position = new Vector2(700f, 400f) },
+			new Touch { fingerId = 1, phase = TouchPhase.Stationary, position = Rim(80f) });
+		Scenes.Run(0.2f);
+		Assert.InRange(WheelAngle(), 78f, 82f);
 		Input.SetTouches();
 		Scenes.Run(0.2f);
 		Assert.Equal(0f, WheelAngle());

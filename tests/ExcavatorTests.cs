@@ -6,15 +6,15 @@ using Xunit;
 public class ExcavatorTests : GameTest
 {
 	/// <summary>The excavator level: the excavator with its dig clip, the joystick, the sand, the vehicles
-	/// (none driven yet) and the dumper, and the main camera with VehicleController and CameraFollow.</summary>
+	/// (driven) and the dumper (not driven yet), and the main camera with VehicleController and CameraFollow.</summary>
 	static void Excavator()
 	{
 		Camera cam = Scenes.MainCamera();
 		cam.gameObject.AddComponent<AudioListener>().enabled = false;
 		VehicleController vehicles = cam.gameObject.AddComponent<VehicleController>();
-		vehicles.exc = Enumerable.Range(0, 3).Select(i => Vehicle("excavator" + i, i * 10f)).ToArray();
+		vehicles.exc = Enumerable.Range(0, 3).Select(i => Vehicle("excavator" + i, i * 10f, true)).ToArray();
 		vehicles.excavator1 = vehicles.exc[1];
-		vehicles.dumper = Vehicle("dumper", 40f);
+		vehicles.dumper = Vehicle("dumper", 40f, false);
 		CameraFollow follow = cam.gameObject.AddComponent<CameraFollow>();
 		follow.target = vehicles.excavator1.transform;
 		follow.nextTarget = vehicles.dumper.transform;
@@ -32,12 +32,12 @@ public class ExcavatorTests : GameTest
 		dig.joyReverse = new Sprite();
 	}
 
-	static GameObject Vehicle(string name, float x)
+	static GameObject Vehicle(string name, float x, bool driven)
 	{
 		GameObject vehicle = Scenes.Make(name, null, true, x, -100f, 0f);
 		vehicle.AddComponent<Rigidbody>().isKinematic = true;
-		vehicle.AddComponent<CarController>().enabled = false;
-		vehicle.AddComponent<Rotation>().enabled = false;
+		vehicle.AddComponent<CarController>().enabled = driven;
+		vehicle.AddComponent<Rotation>().enabled = driven;
 		return vehicle;
 	}
 
@@ -68,7 +68,7 @@ public class ExcavatorTests : GameTest
 		Assert.Same(dumper.transform, Camera.main.GetComponent<CameraFollow>().target);
 		Assert.True(dumper.GetComponent<CarController>().enabled && dumper.GetComponent<Rotation>().enabled);
 		Assert.False(dumper.rigidbody.isKinematic);
-		Assert.False(Vehicles().exc[0].GetComponent<CarController>().enabled || Vehicles().exc[2].GetComponent<Rotation>().enabled);
+		Assert.False(Vehicles().exc[1].GetComponent<CarController>().enabled || Vehicles().exc[1].GetComponent<Rotation>().enabled);
 		Input.SetAxis("Vertical", 1f);
 		Scenes.Run(0.5f);
 		Assert.InRange(dumper.transform.position.z, 9f, 11f);

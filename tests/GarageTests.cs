@@ -257,6 +257,8 @@ public class GarageTests : GameTest
 		Assert.False(bike.line.activeSelf);
 
 		bike = Bike(4);
+		Ride(bike, "destination");
+		Assert.False(Shown("success"));
 		Ride(bike, "destcube");
 		Assert.False(Shown("destcube"));
 		Assert.True(bike.line.activeSelf);
