@@ -123,7 +123,7 @@ public class DrivingTests : GameTest
 		pod.arrowTarget = Scenes.Make("target", null, true, 10f, 0f, 0f);
 		GameObject rising = Scenes.Make("rising");
 		rising.AddComponent<DelItSelf>();
-		asdasdasd water = Scenes.Button("water", 0f, 0f).AddComponent<asdasdasd>();
+		WaterfallButton water = Scenes.Button("water", 0f, 0f).AddComponent<WaterfallButton>();
 		water.waterfall = Scenes.Make("waterfall", null, false);
 		Scenes.Run(0.1f);
 		Assert.Equal(0.5f, rising.transform.localPosition.y, 4);

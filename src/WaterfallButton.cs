@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Activates the waterfall when this object's collider is clicked.
 /// </summary>
-public class asdasdasd : MonoBehaviour
+public class WaterfallButton : MonoBehaviour
 {
 	public GameObject water;
 
