@@ -1,5 +1,3 @@
-using System.CodeDom.Compiler;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -42,7 +40,7 @@ public class Rotation : MonoBehaviour
 
 	private bool isPaused;
 
-	private int Platform;
+	private RuntimePlatform Platform;
 
 	private RaycastHit hit;
 
@@ -64,13 +62,12 @@ public class Rotation : MonoBehaviour
 		this.stx = Utils.getX(30f);
 		this.flag = false;
 		this.carScript = (CarController)base.transform.GetComponent("CarController");
-		this.steeringRect = new Rect(this.stx, this.sty, Utils.getX((float)(this.texture_steering.width - 100)), Utils.getX((float)(this.texture_steering.height - 100)));
+		this.steeringRect = new Rect(this.stx, this.sty, Utils.getX(this.texture_steering.width - 100), Utils.getX(this.texture_steering.height - 100));
 		// A wider hit area than the drawn wheel, so touches slightly outside the texture still
 		// grab it.
-		this.steeringRect2 = new Rect(0f, this.sty - 30f, Utils.getX((float)(this.texture_steering.width - 10)), Utils.getY((float)(this.texture_steering.height + 40)));
-		// Application.platform values 0 and 7 are checked in Update to choose mouse and keyboard
-		// input over touch.
-		this.Platform = (int)Application.platform;
+		this.steeringRect2 = new Rect(0f, this.sty - 30f, Utils.getX(this.texture_steering.width - 10), Utils.getY(this.texture_steering.height + 40));
+		// The editor platforms are checked in Update to choose mouse and keyboard input over touch.
+		this.Platform = Application.platform;
 	}
 
 	private void Update()
@@ -80,7 +77,7 @@ public class Rotation : MonoBehaviour
 			int touchCount = Input.touchCount;
 			// Desktop and editor path: keyboard arrows add 8 degrees per frame at full axis, and
 			// the mouse drives the same wheel logic as touch.
-			if ((this.Platform == 0 || this.Platform == 7))
+			if (this.Platform == RuntimePlatform.OSXEditor || this.Platform == RuntimePlatform.WindowsEditor)
 			{
 				if (Input.GetAxis("Horizontal") > 0f)
 				{
@@ -177,7 +174,7 @@ public class Rotation : MonoBehaviour
 	{
 		// Touch coordinates start at the bottom of the screen and GUI rects at the top, so y is
 		// flipped before the test.
-		Vector2 p = new Vector2(position.x, (float)Screen.height - position.y);
+		Vector2 p = new Vector2(position.x, Screen.height - position.y);
 		return this.steeringRect2.Contains(p);
 	}
 
@@ -186,12 +183,12 @@ public class Rotation : MonoBehaviour
 		this.isMouseUp = false;
 		this.p1 = touch;
 		// The wheel centre is converted to bottom-up screen space to match the touch position.
-		this.angle1 = GetAngleOfLineBetweenTwoPoints(new Vector2(this.stx + this.steeringRect.width / 2f, (float)Screen.height - this.sty - this.steeringRect.height / 2f), this.p1);
+		this.angle1 = GetAngleOfLineBetweenTwoPoints(new Vector2(this.stx + this.steeringRect.width / 2f, Screen.height - this.sty - this.steeringRect.height / 2f), this.p1);
 	}
 	
 	private void OnDrag(Vector2 touch)
 	{
-		this.angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(this.stx + this.steeringRect.width / 2f, (float)Screen.height - this.sty - this.steeringRect.height / 2f), touch);
+		this.angle2 = GetAngleOfLineBetweenTwoPoints(new Vector2(this.stx + this.steeringRect.width / 2f, Screen.height - this.sty - this.steeringRect.height / 2f), touch);
 		// Clamps to ±270 degrees, three quarters of a turn either way.
 		if (this.total > 270f)
 		{
@@ -202,20 +199,20 @@ public class Rotation : MonoBehaviour
 			this.total = -270f;
 		}
 		// Angles are truncated to whole degrees, so sub-degree motion is ignored.
-		int num = (int)this.angle1;
-		int num2 = (int)this.angle2;
-		if (num != num2)
+		int degrees1 = (int)this.angle1;
+		int degrees2 = (int)this.angle2;
+		if (degrees1 != degrees2)
 		{
 			// Only moves in which both angles share a sign are counted, which skips the jump
 			// across ±180 at the atan2 seam.
-			if (num < 0 && num2 < 0)
+			if (degrees1 < 0 && degrees2 < 0)
 			{
-				this.total = this.total + Mathf.Abs(num2) - Mathf.Abs(num);
+				this.total = this.total + Mathf.Abs(degrees2) - Mathf.Abs(degrees1);
 				this.carScript.steer = this.total / this.carScript.divider;
 			}
-			if (num > 0 && num2 > 0)
+			if (degrees1 > 0 && degrees2 > 0)
 			{
-				this.total = this.total + Mathf.Abs(num) - Mathf.Abs(num2);
+				this.total = this.total + Mathf.Abs(degrees1) - Mathf.Abs(degrees2);
 				this.carScript.steer = this.total / this.carScript.divider;
 			}
 			if (this.total >= this.prevtotal)
@@ -240,10 +237,8 @@ public class Rotation : MonoBehaviour
 
 	private float GetAngleOfLineBetweenTwoPoints(Vector2 p1, Vector2 p2)
 	{
-		float num = p2.x - p1.x;
-		float num2 = p2.y - p1.y;
 		// 57.295776 converts radians to degrees, so the result lies in -180..180.
-		return Mathf.Atan2(num2, num) * 57.295776f;
+		return Mathf.Atan2(p2.y - p1.y, p2.x - p1.x) * 57.295776f;
 	}
 
 	private void OnGUI()
