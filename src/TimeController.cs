@@ -251,7 +251,7 @@ public class TimeController : MonoBehaviour
 		}
 		// Indexed by scene build index, so every scene that uses this script needs an entry in the
 		// array, or the lookup throws.
-		this.timeToCompleteLevel = (float)this.timeToCompleteLevels[Application.loadedLevel];
+		this.timeToCompleteLevel = this.timeToCompleteLevels[Application.loadedLevel];
 		this.checkIt = false;
 		TimeController.isTimeOver = false;
 		TimeController.isGamePaused = false;
@@ -259,8 +259,8 @@ public class TimeController : MonoBehaviour
 		if (Application.platform == RuntimePlatform.Android)
 		{
 			this.exitClass = new AndroidJavaClass("com.unity.exitdialog.MainActivity");
-			this.exitClassObject = this.exitClass.CallStatic<AndroidJavaObject>("instance", new object[0]);
-			this.exitClassObject.Call("CreateExitDialog", new object[0]);
+			this.exitClassObject = this.exitClass.CallStatic<AndroidJavaObject>("instance");
+			this.exitClassObject.Call("CreateExitDialog");
 		}
 	}
 

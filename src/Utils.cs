@@ -8,14 +8,14 @@ public class Utils
 {
 	public static float getX(float valX)
 	{
-		float num = valX / 800f * 100f;
-		return num / 100f * (float)Screen.width;
+		float percent = valX / 800f * 100f;
+		return percent / 100f * Screen.width;
 	}
 
 	public static float getY(float valY)
 	{
-		float num = valY / 480f * 100f;
-		return num / 100f * (float)Screen.height;
+		float percent = valY / 480f * 100f;
+		return percent / 100f * Screen.height;
 	}
 
 	public bool isBackKeyPressed()
@@ -25,13 +25,13 @@ public class Utils
 
 	public static float percX(float valX)
 	{
-		float num = valX / 800f * 100f;
-		return num / 100f * (float)Screen.width;
+		float percent = valX / 800f * 100f;
+		return percent / 100f * Screen.width;
 	}
 
 	public static float percY(float valY)
 	{
-		float num = valY / 480f * 100f;
-		return num / 100f * (float)Screen.height;
+		float percent = valY / 480f * 100f;
+		return percent / 100f * Screen.height;
 	}
 }

@@ -50,7 +50,7 @@ public class excavatorselectionscript : MonoBehaviour
 		excavatorselectionscript.bus = 1;
 		excavatorselectionscript.sel = false;
 		this.exnumber = 1;
-		this.totalSCore.text = string.Empty + PlayerPrefs.GetInt("myCash") + string.Empty;
+		this.totalSCore.text = PlayerPrefs.GetInt("myCash").ToString();
 	}
 
 	private void Update()
@@ -200,12 +200,7 @@ public class excavatorselectionscript : MonoBehaviour
 			Debug.Log(this.hit.collider.name);
 			if (this.hit.collider.gameObject == this.left)
 			{
-				Debug.Log(string.Concat(new object[]
-				{
-					"left click",
-					excavatorselectionscript.bus,
-					string.Empty
-				}));
+				Debug.Log("left click" + excavatorselectionscript.bus);
 				// The left button steps to the next vehicle and the right button to the previous
 				// one, within 1..5.
 				if (this.exnumber < 5)
@@ -215,12 +210,7 @@ public class excavatorselectionscript : MonoBehaviour
 			}
 			if (this.hit.collider.gameObject == this.right && this.exnumber > 1)
 			{
-				Debug.Log(string.Concat(new object[]
-				{
-					"rite click",
-					excavatorselectionscript.bus,
-					string.Empty
-				}));
+				Debug.Log("rite click" + excavatorselectionscript.bus);
 				this.exnumber--;
 			}
 			// Loading only goes ahead while the shown vehicle is unlocked.
