@@ -2,7 +2,7 @@ using System;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 11 (steering wheel and driving) and job 13 (small scripts).</summary>
+/// <summary>The steering wheel and driving, and the small scripts.</summary>
 public class DrivingTests : GameTest
 {
 	static CarController Car(RuntimePlatform platform)

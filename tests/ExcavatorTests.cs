@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 9 (excavator), job 10 (vehicle activation and brakes) and job 12 (bus selection).</summary>
+/// <summary>The excavator, vehicle activation and brakes, and bus selection.</summary>
 public class ExcavatorTests : GameTest
 {
 	/// <summary>The excavator level: the excavator with its dig clip, the joystick, the sand, the vehicles

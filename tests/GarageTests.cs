@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 5 (bike finish), job 7 (garage missions) and job 8 (parking snap).</summary>
+/// <summary>The bike finish, garage missions and parking snap.</summary>
 public class GarageTests : GameTest
 {
 	static readonly string[] triggers = { "Parking1", "Parking2", "Parking3", "Parking4", "Parking5", "Parking6", "Parking7", "Doors" };

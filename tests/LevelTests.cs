@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 3 (level setup and timer), job 4 (dialogs) and job 6 (car level start, crash and finish).</summary>
+/// <summary>Level setup and timer, the dialogs, and the car level's start, crash and finish.</summary>
 public class LevelTests : GameTest
 {
 	static GameDialogs Dialogs() { return Scenes.Find("Main Camera").GetComponent<GameDialogs>(); }

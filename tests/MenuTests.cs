@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 1 (vehicle selection) and job 2 (level selection).</summary>
+/// <summary>Vehicle selection and level selection.</summary>
 public class MenuTests : GameTest
 {
 	[Fact]
