@@ -202,15 +202,15 @@ public class GameDialogs : MonoBehaviour {
 	/// Passing false closes the panel but still mutes, hides the controls and freezes time. Callers
 	/// restore those afterwards.
 	/// </summary>
-	public void Dia_Paused(bool a){
+	public void Dia_Paused(bool show){
 		
 		AudioListener.volume = 0;
 
-		paused.SetActive(a);
-		allBG.SetActive(a);
+		paused.SetActive(show);
+		allBG.SetActive(show);
 
-		// Given !a, the pause and cash bars are hidden while the pause panel is open.
-		DisableVehControls (!a);
+		// Given !show, the pause and cash bars are hidden while the pause panel is open.
+		DisableVehControls (!show);
 
 		timebg.SetActive(false);
 		racepad.GetComponent<UnityEngine.UI.Image>().enabled = false;
@@ -259,10 +259,10 @@ public class GameDialogs : MonoBehaviour {
 	/// <summary>
 	/// Passing true shows pausebg and cashbar, and passing false hides them.
 	/// </summary>
-	public void DisableVehControls(bool a){
+	public void DisableVehControls(bool show){
 
-		pausebg.SetActive(a);
-		cashbar.SetActive (a);
+		pausebg.SetActive(show);
+		cashbar.SetActive (show);
 	}
 
 	public void Btn_Main(){

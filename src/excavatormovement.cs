@@ -46,7 +46,7 @@ public class excavatormovement : MonoBehaviour
 
 	private int Counter;
 
-	private int[] pictimeCal = new int[]
+	private int[] howManyTimesPickLevels = new int[]
 	{
 		0,
 		0,
@@ -79,7 +79,7 @@ public class excavatormovement : MonoBehaviour
 			this.sandpar.SetActive(false);
 		}
 		// Indexed by scene build index, like the time table in TimeController.
-		this.howManyTimesPick = this.pictimeCal[Application.loadedLevel];
+		this.howManyTimesPick = this.howManyTimesPickLevels[Application.loadedLevel];
 		this.fillAgainTextMeshPos = this.fillAgainTextMesh.transform.localPosition;
 		this.yamount = 0f;
 		this.isjoystickup = true;
